@@ -1,4 +1,4 @@
-// Does the Unity editor's part: builds each scene by name and plays a frame per command.
+// Does the Unity editor's part: builds the scenes and plays a frame per command.
 using System;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -55,13 +55,11 @@ public static class Program
         var cell = playerScript.whiteBloodCell = new GameObject("whiteBloodCell", false) { tag = "WhiteBloodCell" };
         cell.AddComponent<Collider>().isTrigger = true;
         cell.AddComponent<WhiteBloodBullet>().bulletSpeed = 20;
-
         var camera = new GameObject("camera") { tag = "MainCamera" };
         camera.AddComponent<Camera>();
         camera.AddComponent<CameraScript>().cameraHeight = 20;
         camera.transform.position = new Vector3(0, 20, 20);
         camera.transform.LookAt(new Vector3(0, 0, 20));
-
         string[] docileTags = { "Tube", "Orb", "MultipleAphendages" };
         for (int i = 0; i < 3; i++)
         {

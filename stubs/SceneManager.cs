@@ -1,4 +1,4 @@
-// Stands in for Unity's scene manager; the player loop loads the scene asked for.
+// Stands in for Unity's scene manager.
 namespace UnityEngine.SceneManagement;
 
 public static class SceneManager

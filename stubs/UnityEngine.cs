@@ -131,9 +131,7 @@ public class Component : Object
     public T GetComponent<T>() => gameObject.GetComponent<T>();
 }
 
-public class MonoBehaviour : Component
-{
-}
+public class MonoBehaviour : Component;
 
 public class Rigidbody : Component
 {
@@ -237,6 +235,7 @@ public static class PlayerLoop
     public static void Load(string scene)
     {
         objects.Clear();
+        started.Clear();
         touching.Clear();
         (SceneManager.activeScene, SceneManager.next) = (scene, null);
         build(scene);

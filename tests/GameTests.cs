@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -8,7 +7,7 @@ public class GameTests
 {
     static string Play(string scene, params string[] commands)
     {
-        var output = new StringWriter();
+        var output = new System.IO.StringWriter();
         Console.SetOut(output);
         Input.axes.Clear();
         PlayerLoop.build = Program.Build;
@@ -44,9 +43,8 @@ public class GameTests
     [Fact]
     public void ClicksLaunchTheOrbitingCellsTowardTheMouseThenRestock()
     {
-        Play("MAp", "mouse 600 300", "click", "wait 10", "click", "click", "click", "click");
+        Assert.Contains("sound: restock", Play("MAp", "mouse 600 300", "click", "wait 10", "click", "click", "click", "click", "click"));
         Assert.Contains(Tagged("WhiteBloodBullet"), bullet => bullet.transform.position.x > 2);
-        Program.Play("click");
         Assert.Equal(5, Tagged("WhiteBloodCell").Length);
     }
 
@@ -66,7 +64,7 @@ public class GameTests
         Play("MAp", "move -1 0", "wait 140");
         Assert.Equal(-30, Position("Chomp").x);
         Program.Play("wait 20");
-        Assert.True(Position("Chomp").x > -29.5f);
+        Assert.True(Position("Chomp").x > -29.5);
     }
 
     [Fact]
