@@ -93,18 +93,18 @@ public class PlayerScript : MonoBehaviour
         Vector3 spawnLocation = Random.onUnitSphere;
         spawnLocation.y = Mathf.Abs(spawnLocation.y);
         spawnLocation = spawnLocation + transform.position;
-        GameObject tempWBC = Instantiate(whiteBloodCell, spawnLocation, transform.rotation);
-        tempWBC.transform.parent = transform;
+        GameObject cell = Instantiate(whiteBloodCell, spawnLocation, transform.rotation);
+        cell.transform.parent = transform;
         numWhiteBloodCells += 1;
     }
 
     private void Fire() {
         if(numWhiteBloodCells > 0) {
-            GameObject[] temp = GameObject.FindGameObjectsWithTag("WhiteBloodCell");
-            GameObject tempWBC;
-            tempWBC = temp[Random.Range(0, temp.Length)];
-            tempWBC.tag = "WhiteBloodBullet";
-            tempWBC.transform.parent = null;
+            GameObject[] cells = GameObject.FindGameObjectsWithTag("WhiteBloodCell");
+            GameObject cell;
+            cell = cells[Random.Range(0, cells.Length)];
+            cell.tag = "WhiteBloodBullet";
+            cell.transform.parent = null;
             numWhiteBloodCells -= 1;
         }
         else {
